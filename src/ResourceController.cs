@@ -1,0 +1,71 @@
+using UnityEngine;
+
+public class ResourceController
+{
+    /// <summary>
+    /// Every call instantiates a fresh copy; a missing resource gives null and Instantiate throws.
+    /// </summary>
+    public static GameObject ResourcesPrefab(string path, string name)
+    {
+        GameObject realPrefab = null;
+        GameObject tempPrefab = Resources.Load<GameObject>(path + "/" + name);
+        realPrefab = GameObject.Instantiate(tempPrefab);
+
+        realPrefab.name = name;
+        return realPrefab;
+
+    }
+
+    public static Sprite ResourcesSprite(string path, string name)
+    {
+        Sprite realPrefab = null;
+        Sprite tempPrefab = Resources.Load<Sprite>(path + "/" + name);
+        // Sprites and clips are cloned as well, so each call returns a separate object.
+        realPrefab = GameObject.Instantiate(tempPrefab);
+
+        realPrefab.name = name;
+        return realPrefab;
+    
+    }
+
+    public static AudioClip ResourcesAudioclip(string path, string name)
+    {
+        AudioClip realPrefab = null;
+        AudioClip tempPrefab = Resources.Load<AudioClip>(path + "/" + name);
+        realPrefab = GameObject.Instantiate(tempPrefab);
+
+        realPrefab.name = name;
+        return realPrefab;
+
+    }
+
+    public static RuntimeAnimatorController ResourcesAniController(string path, string name)
+    {
+
+        // Folder is built from the part after '鸟', e.g. "鸟2" loads Controller/Brid2/鸟2; a name
+        // without '鸟' throws on ss[1].
+        path += "/Brid";
+        var ss = name.Split('鸟');
+        path += ss[1];
+
+        RuntimeAnimatorController realPrefab = null;
+        RuntimeAnimatorController tempPrefab = Resources.Load<RuntimeAnimatorController>(path + "/" + name);
+        realPrefab = GameObject.Instantiate(tempPrefab);
+        return realPrefab;
+    } 
+
+
+    public static AnimationClip ResourcesAnimation(string path, string name)
+    {
+        path += "/Brid";
+        var ss = name.Split('鸟');
+        path += ss[1];
+        AnimationClip realPrefab = null;
+        // Always loads the clip named BridFly1 from the skin's folder, whatever else the name
+        // holds.
+        AnimationClip tempPrefab = Resources.Load<AnimationClip>(path + "/BridFly1");
+        realPrefab = GameObject.Instantiate(tempPrefab);
+        return realPrefab;
+    }
+
+}
