@@ -18,7 +18,7 @@ public enum AchType
 
 public enum AchState
 {
-    Accept,
+    NoOver,
     NoGeted,
     Getted
 }

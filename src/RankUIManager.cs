@@ -108,10 +108,3 @@ public class RankUIManager : BaseUiManager
     }
 
 }
-
-public class RankData
-{
-    public string Name;
-    public int ID;
-    public int Value;
-}
