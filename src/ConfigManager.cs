@@ -121,13 +121,13 @@ public class ConfigManager : Sington<ConfigManager>
     }
     /// <summary>
     /// Marks every single-score achievement whose threshold is at or below score, e.g. NeedSc 50
-    /// with score 62.
+    /// with score 62. An achievement already Getted keeps its state.
     /// </summary>
     public void ChangeSingleScoreNum(int score)
     {
         foreach (KeyValuePair<int, AchiDate> one in AllAchiData)
         {
-            if (one.Value.Type == AchType.SingleScore && one.Value.NeedSc <= score)
+            if (one.Value.Type == AchType.SingleScore && one.Value.NeedSc <= score && one.Value.State != AchState.Getted)
             {
                 one.Value.State = AchState.NoGeted;
             }
@@ -152,7 +152,7 @@ public class ConfigManager : Sington<ConfigManager>
         int num = GetSkinNum();
         foreach (KeyValuePair<int, AchiDate> one in AllAchiData)
         {
-            if (one.Value.Type == AchType.GamePlayNum && one.Value.NeedSc <= num)
+            if (one.Value.Type == AchType.SkinGetNum && one.Value.NeedSc <= num && one.Value.State != AchState.Getted)
             {
                 one.Value.State = AchState.NoGeted;
             }

@@ -42,12 +42,12 @@ public class GameDate
     }
 
     /// <summary>
-    /// The previous LastScoreNum is pushed to the config before being replaced by sc.
+    /// The new score sc is pushed to the config and kept as LastScoreNum.
     /// </summary>
     public void SetInterScorce(int sc)
     {
         SetRankData(sc);
-        Sington<ConfigManager>.Instance.ChangeSingleScoreNum(LastScoreNum);
+        Sington<ConfigManager>.Instance.ChangeSingleScoreNum(sc);
         LastScoreNum = sc;
     }
 
@@ -276,8 +276,7 @@ public class GameDate
             arr = new int[pre.Length];
         }
            
-        // The last slot is never filled and stays 0; e.g. "0,5" gives {0, 0}.
-        for (int i = 0; i < arr.Length - 1; i++)
+        for (int i = 0; i < arr.Length; i++)
         {
             if (pre[i] != string.Empty)
             {

@@ -83,11 +83,10 @@ public class RankUIManager : BaseUiManager
 
     void OneRankSet(Transform tr, RankData data)
     {
-        // IDs start at 0, so the first copied row (ID 3) leaves "lv" as set in the template, and
-        // later rows show their 0-based ID.
-        if (data.ID >= 4)
+        // IDs start at 0, so each copied row (ID 3 on) shows its place as ID + 1.
+        if (data.ID >= 3)
         {
-            FindText(tr, "lv").text = data.ID.ToString();
+            FindText(tr, "lv").text = (data.ID + 1).ToString();
         }
         FindText(tr, "name").text = data.Name + "";
         FindText(tr, "money").text = data.Value.ToString();
