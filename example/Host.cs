@@ -101,9 +101,16 @@ public static class Host
         return text.ToString();
     }
 
+    static bool HasText(GameObject go)
+    {
+        return go.GetComponent<Text>() != null || go.GetComponent<TextMesh>() != null
+            || go.transform.Cast<Transform>().Any(t => HasText(t.gameObject));
+    }
+
     static void Show(System.Collections.Generic.List<GameObject> objects, int depth, bool ui, StringBuilder text)
     {
-        foreach (var group in objects.Where(g => g.activeSelf && !g.name.StartsWith("[")).GroupBy(g => g.name))
+        // Copies are put on one line unless they hold texts.
+        foreach (var group in objects.Where(g => g.activeSelf && !g.name.StartsWith("[")).GroupBy(g => HasText(g) ? (object)g : g.name))
         {
             GameObject first = group.First();
             bool inUi = ui || first.name == GameConst.Canvas;

@@ -1,0 +1,134 @@
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MenuScreenTests : TestGame
+{
+    const string Skins = "Skin/RankList/Viewport/Content/";
+    const string Achieves = "Achieve/RankList/Viewport/Content/";
+    static ConfigManager Config { get { return Sington<ConfigManager>.Instance; } }
+
+    static string Output(params string[] commands)
+    {
+        var output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try { Run(commands); }
+        finally { Console.SetOut(console); }
+        return output.ToString();
+    }
+
+    [Fact]
+    public void RankListsTheGameScoresHighestFirstNumbered()
+    {
+        Run("click Main/Begin", "wait 0.3");
+        GameManager game = Sington<SceneController>.Instance.gameManager;
+        game.GameBegin = false;
+        for (int i = 0; i < 4; i++) game.AddScore();
+        game.GameOverFake();
+        Run("wait 0.1", "click Main/Rank");
+        Transform content = Ui("Rank/RankList/Viewport/Content");
+        var rows = content.Cast<Transform>().Where(r => r.gameObject.activeSelf)
+            .Select(r => UiText("Rank/RankList/Viewport/Content/" + r.name + "/money") + "@" + r.Find("lv").GetComponent<UnityEngine.UI.Text>().text).ToList();
+        Assert.Equal(new[] { "4@1", "3@2", "2@3" }, rows.Take(3));
+        var copies = content.Cast<Transform>().Skip(4).Select(r => r.Find("money").GetComponent<UnityEngine.UI.Text>().text + "@" + r.Find("lv").GetComponent<UnityEngine.UI.Text>().text);
+        Assert.Equal(new[] { "1@4", "0@5" }, copies);
+        Run("click Rank/close", "wait 0.1");
+        Assert.NotNull(Ui("Main"));
+        Assert.NotNull(Ui("Result"));
+    }
+
+    [Fact]
+    public void ShopClosesBackToTheMenu()
+    {
+        Run("click Main/SweetBuy");
+        Assert.Null(Ui("Main"));
+        Run("click Shop/close", "wait 0.1");
+        Assert.Null(Ui("Shop"));
+        Assert.NotNull(Ui("Main"));
+    }
+
+    [Fact]
+    public void BoughtSkinIsWornAndAClaimedAchievementPaysOnceAndBothAreSaved()
+    {
+        Run("click Main/Skin");
+        Assert.Equal("100", UiText("Skin/SweetNum"));
+        Run("click " + Skins + "ImageNoMoney(Clone)", "wait 0.3");
+        Assert.Equal("50", UiText("Skin/SweetNum"));
+        Assert.Equal(SkinState.Geted, Config.GetAllSkinData()[2].State);
+        Run("click " + Skins + "ImageNoMoney(Clone)", "wait 0.1");
+        Assert.Equal("鸟2", Scene("actor01/Actorlife").GetComponent<SpriteRenderer>().sprite.name);
+        Run("click Main/Begin", "wait 0.5");
+        Actor bird = GameObject.Find("actor01(Clone)").GetComponent<Actor>();
+        Assert.Equal("鸟2", bird.LifeBrid.GetComponent<SpriteRenderer>().sprite.name);
+        Assert.Equal(152 / 255f, bird.gosColor.g, 3);
+        Sington<SceneController>.Instance.gameManager.GameOverFake();
+
+        Run("wait 0.1", "click Main/Achieve");
+        Assert.Equal("换装达人", UiText(Achieves + "accept(Clone)/bigtxt"));
+        Run("click " + Achieves + "accept(Clone)", "wait 0.1");
+        Assert.Equal("70", UiText("Achieve/Sweetnum"));
+        Assert.Null(Ui(Achieves + "accept(Clone)"));
+        Assert.Contains(Ui(Achieves.TrimEnd('/')).Cast<Transform>(), r => r.gameObject.activeSelf && r.Find("jindu").GetComponent<UnityEngine.UI.Text>().text == "(2/4)");
+
+        Run("quit");
+        Restart();
+        Assert.Equal(SkinState.Geted, Config.GetAllSkinData()[2].State);
+        Assert.Equal(AchState.Getted, Config.GetAllAchiData()[5].State);
+        Run("click Main/Achieve");
+        Assert.Null(Ui(Achieves + "accept(Clone)"));
+        Assert.Equal(70, GameDate.Instance.GetSweetScore());
+    }
+
+    [Fact]
+    public void LockedSkinsUnlockOnlyWhenTheirThresholdIsMet()
+    {
+        GameDate.Instance.UseSweetScore(60);
+        Run("click Main/Skin");
+        foreach (string row in new[] { "ImageNoMoney(Clone)", "ImageNoGameNum(Clone)", "ImageNoAchieve(Clone)" })
+        {
+            Assert.Contains("[sound] error", Output("click " + Skins + row));
+        }
+        Assert.Equal(1, Config.GetSkinNum());
+        Assert.Equal(40, GameDate.Instance.GetSweetScore());
+
+        GameDate.Instance.AddSweetScore(10);
+        GameDate.Instance.SetPlayNum();
+        GameDate.Instance.SetPlayNum();
+        Config.GetAllAchiData()[1].State = AchState.Getted;
+        foreach (string row in new[] { "ImageNoMoney(Clone)", "ImageNoGameNum(Clone)", "ImageNoAchieve(Clone)" })
+        {
+            Assert.DoesNotContain("[sound] error", Output("click " + Skins + row, "wait 0.3"));
+        }
+        Assert.Equal(4, Config.GetSkinNum());
+        Assert.Equal(0, GameDate.Instance.GetSweetScore());
+    }
+
+    [Fact]
+    public void AchievementsAreReachedAtTheirThresholdAndStayClaimed()
+    {
+        var all = Config.GetAllAchiData();
+        GameDate.Instance.SetInterScorce(4);
+        Assert.Equal(AchState.NoOver, all[1].State);
+        GameDate.Instance.SetInterScorce(5);
+        Assert.Equal(AchState.NoGeted, all[1].State);
+
+        for (int i = 0; i < 4; i++) GameDate.Instance.SetPlayNum();
+        Assert.Equal(AchState.NoOver, all[3].State);
+        GameDate.Instance.SetPlayNum();
+        Assert.Equal(AchState.NoGeted, all[3].State);
+
+        Config.GetAllSkinData()[2].State = SkinState.Geted;
+        Config.ChangeGetSkinNum();
+        Assert.Equal(AchState.NoGeted, all[5].State);
+        Assert.Equal(AchState.NoOver, all[6].State);
+
+        all[1].State = all[3].State = all[5].State = AchState.Getted;
+        GameDate.Instance.SetInterScorce(6);
+        GameDate.Instance.SetPlayNum();
+        Config.ChangeGetSkinNum();
+        Assert.All(new[] { 1, 3, 5 }, id => Assert.Equal(AchState.Getted, all[id].State));
+    }
+}
