@@ -56,7 +56,6 @@ namespace UnityEngine
 
         public override bool Equals(object other) { return other is Object && this == (Object)other; }
         public override int GetHashCode() { return base.GetHashCode(); }
-        public override string ToString() { return name; }
     }
 
     public sealed class GameObject : Object
@@ -74,8 +73,6 @@ namespace UnityEngine
         {
             get { return active && !destroyed && (parentTransform == null ? inScene : parentTransform.gameObject.activeInHierarchy); }
         }
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components) : this(name, true, components.Contains(typeof(RectTransform)))
         {

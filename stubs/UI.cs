@@ -59,9 +59,9 @@ namespace UnityEngine.UI
         public UnityEvent onClick = new UnityEvent();
     }
 
-    public class Slider : MonoBehaviour { public float value; }
-    public class InputField : MonoBehaviour { public string text = ""; }
-    public class Toggle : MonoBehaviour { public bool isOn; }
+    public class Slider : MonoBehaviour { }
+    public class InputField : MonoBehaviour { }
+    public class Toggle : MonoBehaviour { }
 
     public struct UIVertex
     {
