@@ -10,6 +10,8 @@ public class MenuScreenTests : TestGame
     const string Achieves = "Achieve/RankList/Viewport/Content/";
     static ConfigManager Config { get { return Sington<ConfigManager>.Instance; } }
 
+    static string Text(Transform row, string child) { return row.Find(child).GetComponent<UnityEngine.UI.Text>().text; }
+
     static string Output(params string[] commands)
     {
         var output = new StringWriter();
@@ -29,12 +31,10 @@ public class MenuScreenTests : TestGame
         for (int i = 0; i < 4; i++) game.AddScore();
         game.GameOverFake();
         Run("wait 0.1", "click Main/Rank");
-        Transform content = Ui("Rank/RankList/Viewport/Content");
-        var rows = content.Cast<Transform>().Where(r => r.gameObject.activeSelf)
-            .Select(r => UiText("Rank/RankList/Viewport/Content/" + r.name + "/money") + "@" + r.Find("lv").GetComponent<UnityEngine.UI.Text>().text).ToList();
-        Assert.Equal(new[] { "4@1", "3@2", "2@3" }, rows.Take(3));
-        var copies = content.Cast<Transform>().Skip(4).Select(r => r.Find("money").GetComponent<UnityEngine.UI.Text>().text + "@" + r.Find("lv").GetComponent<UnityEngine.UI.Text>().text);
-        Assert.Equal(new[] { "1@4", "0@5" }, copies);
+        // Each shown row as "score@place"; the hidden rankcopy template is left out.
+        var rows = Ui("Rank/RankList/Viewport/Content").Cast<Transform>().Where(r => r.gameObject.activeSelf)
+            .Select(r => Text(r, "money") + "@" + Text(r, "lv"));
+        Assert.Equal(new[] { "4@1", "3@2", "2@3", "1@4", "0@5" }, rows);
         Run("click Rank/close", "wait 0.1");
         Assert.NotNull(Ui("Main"));
         Assert.NotNull(Ui("Result"));
@@ -71,7 +71,7 @@ public class MenuScreenTests : TestGame
         Run("click " + Achieves + "accept(Clone)", "wait 0.1");
         Assert.Equal("70", UiText("Achieve/Sweetnum"));
         Assert.Null(Ui(Achieves + "accept(Clone)"));
-        Assert.Contains(Ui(Achieves.TrimEnd('/')).Cast<Transform>(), r => r.gameObject.activeSelf && r.Find("jindu").GetComponent<UnityEngine.UI.Text>().text == "(2/4)");
+        Assert.Contains(Ui(Achieves.TrimEnd('/')).Cast<Transform>(), r => r.gameObject.activeSelf && Text(r, "jindu") == "(2/4)");
 
         Run("quit");
         Restart();
