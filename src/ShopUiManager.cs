@@ -11,14 +11,12 @@ public class ShopUiManager : BaseUiManager {
         FindButton(this.transform, "close").onClick.AddListener(OnClickClose);        
     }
 
-    /// <summary>
-    /// Unlike the other screens, this one does not reopen the result panel.
-    /// </summary>
     void OnClickClose()
     {
         AudioController.Instance.PlayVoice(GameConst.ButtonVoice);
         Sington<ViewController>.Instance.CloseUi(GameConst.UiShop);
         Sington<ViewController>.Instance.OpenUi(GameConst.UiMain);
+        Sington<ViewController>.Instance.OpenUi(GameConst.UiResult);
     }
 
     protected override void OnDisable()

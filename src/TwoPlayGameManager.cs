@@ -272,8 +272,7 @@ public class TwoPlayGameManager : GameManager
         }
         _actor.SetPosition();
         _actor.ResetRot(Vector3.zero);
-        // The lower bird returns to the origin here, while OpenScene started it at one unit down.
-        _actor.transform.position = Vector3.zero;
+        _actor.transform.position = Vector3.down * 1f;
 
         _actor.ShowBrid();
         _actor.ResetDow(9.5f);

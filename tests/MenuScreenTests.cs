@@ -48,6 +48,7 @@ public class MenuScreenTests : TestGame
         Run("click Shop/close", "wait 0.1");
         Assert.Null(Ui("Shop"));
         Assert.NotNull(Ui("Main"));
+        Assert.NotNull(Ui("Result"));
     }
 
     [Fact]

@@ -20,9 +20,13 @@ public class TwoPlayTests : TestGame
     {
         OpenTwoPlay();
         Assert.Equal(0, Stars("TwoPre/allxing/Up") + Stars("TwoPre/allxing/Down"));
+        float? firstStart = null;
         for (int round = 1; round <= 3; round++)
         {
             Run("click TwoPre/begin");
+            // Every round starts the lower bird where the first did, one unit down.
+            firstStart = firstStart ?? Lower.transform.position.y;
+            Assert.Equal(firstStart.Value, Lower.transform.position.y, 2);
             // Only the upper bird is kept flying; the lower one falls to the floor.
             for (int i = 0; i < 40 && Ui("TwoPre") == null && Ui("TwoAgain") == null; i++)
             {
