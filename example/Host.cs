@@ -1,6 +1,7 @@
 // The host's part of Unity, written here instead of scene files: the Boot and Game scenes, and the
 // commands a user types (click, tap, wait, show, quit), each followed by one frame.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -107,7 +108,7 @@ public static class Host
             || go.transform.Cast<Transform>().Any(t => HasText(t.gameObject));
     }
 
-    static void Show(System.Collections.Generic.List<GameObject> objects, int depth, bool ui, StringBuilder text)
+    static void Show(List<GameObject> objects, int depth, bool ui, StringBuilder text)
     {
         // Copies are put on one line unless they hold texts.
         foreach (var group in objects.Where(g => g.activeSelf && !g.name.StartsWith("[")).GroupBy(g => HasText(g) ? (object)g : g.name))

@@ -25,9 +25,7 @@ public class MenuScreenTests : TestGame
     [Fact]
     public void RankListsTheGameScoresHighestFirstNumbered()
     {
-        Run("click Main/Begin", "wait 0.3");
-        GameManager game = Sington<SceneController>.Instance.gameManager;
-        game.GameBegin = false;
+        GameManager game = HeldGame();
         for (int i = 0; i < 4; i++) game.AddScore();
         game.GameOverFake();
         Run("wait 0.1", "click Main/Rank");
@@ -65,7 +63,7 @@ public class MenuScreenTests : TestGame
         Actor bird = GameObject.Find("actor01(Clone)").GetComponent<Actor>();
         Assert.Equal("鸟2", bird.LifeBrid.GetComponent<SpriteRenderer>().sprite.name);
         Assert.Equal(152 / 255f, bird.gosColor.g, 3);
-        Sington<SceneController>.Instance.gameManager.GameOverFake();
+        Manager.GameOverFake();
 
         Run("wait 0.1", "click Main/Achieve");
         Assert.Equal("换装达人", UiText(Achieves + "accept(Clone)/bigtxt"));

@@ -5,7 +5,6 @@ using Xunit;
 
 public class OnePlayTests : TestGame
 {
-    static GameManager Manager { get { return Sington<SceneController>.Instance.gameManager; } }
     static string ScoreText { get { return Scene("OnePlayGame/Battle/score").GetComponent<TextMesh>().text; } }
     static Transform Bird { get { return GameObject.Find("actor01(Clone)").transform; } }
     static List<Transform> Spikes { get { return Scene("Spike").Cast<Transform>().ToList(); } }
@@ -33,14 +32,6 @@ public class OnePlayTests : TestGame
         Run("click Main/Begin", "wait 0.5");
         Assert.Equal("0", ScoreText);
         Assert.NotNull(GameObject.Find("actor01(Clone)"));
-    }
-
-    /// <summary>Starts a game and holds the bird still, so spikes can be set at will.</summary>
-    static GameManager HeldGame()
-    {
-        Run("click Main/Begin", "wait 0.3");
-        Manager.GameBegin = false;
-        return Manager;
     }
 
     static List<int> SpikeCounts(GameManager game, int score)

@@ -6,13 +6,11 @@ using Xunit;
 
 public class PanelTests : TestGame
 {
-    static GameManager Manager { get { return Sington<SceneController>.Instance.gameManager; } }
 
     /// <summary>A single-player game with two points, held still, and a panel opened over it.</summary>
     static void OpenOverGame(string panel)
     {
-        Run("click Main/Begin", "wait 0.3");
-        Manager.GameBegin = false;
+        HeldGame();
         Manager.AddScore();
         Manager.AddScore();
         Sington<ViewController>.Instance.OpenUi(panel);

@@ -28,6 +28,7 @@ public abstract class TestGame
         Host.Start();
     }
 
+    protected static GameManager Manager { get { return Sington<SceneController>.Instance.gameManager; } }
     protected static Transform Ui(string path) { return GameObject.Find(GameConst.Canvas).transform.Find(path); }
     protected static string UiText(string path) { return Ui(path).GetComponent<Text>().text; }
     protected static Transform Scene(string path) { return GameObject.Find(GameConst.SceneParent).transform.Find(path); }
@@ -35,6 +36,14 @@ public abstract class TestGame
     protected static void Run(params string[] commands)
     {
         foreach (string c in commands) Host.Run(c);
+    }
+
+    /// <summary>Starts a single-player game and holds the bird still, so the test can score and place things.</summary>
+    protected static GameManager HeldGame()
+    {
+        Run("click Main/Begin", "wait 0.3");
+        Manager.GameBegin = false;
+        return Manager;
     }
 
     /// <summary>Runs frames until the condition holds, at most the given seconds.</summary>

@@ -4,7 +4,6 @@ using Xunit;
 
 public class TwoPlayTests : TestGame
 {
-    static GameManager Manager { get { return Sington<SceneController>.Instance.gameManager; } }
     static Actor Lower { get { return GameObject.Find("actor01(Clone)").GetComponent<Actor>(); } }
     static Actor Upper { get { return GameObject.Find("actorot(Clone)").GetComponent<Actor>(); } }
 
