@@ -24,14 +24,17 @@ public class AudioController : MonoBehaviour {
         }
         audioplay.loop = false;
 
-        // The music source is created only when there are no children; otherwise musicplay stays
-        // null and music calls throw.
-        if (transform.childCount == 0)
+        // The music source is the child "bgplayer", made here unless the object already has it.
+        if (transform.Find("bgplayer") == null)
         {
             GameObject go = new GameObject("bgplayer");
             go.transform.SetParent(transform);
             musicplay = go.AddComponent<AudioSource>();
             musicplay.loop = true;
+        }
+        else
+        {
+            musicplay = transform.Find("bgplayer").GetComponent<AudioSource>();
         }
 
         Instance = this;

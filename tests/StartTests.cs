@@ -50,4 +50,15 @@ public class StartTests : TestGame
         Assert.False(Ui("Main/Voice/open").gameObject.activeSelf);
         Assert.False(AudioController.Instance.GetComponent<AudioSource>().enabled);
     }
+
+    [Fact]
+    public void AudioControllerThatAlreadyHasAChildStillGetsItsMusicSource()
+    {
+        var go = new GameObject("AudioController");
+        new GameObject("icon").transform.SetParent(go.transform);
+        AudioController audio = go.AddComponent<AudioController>();
+        audio.PlayMusic(GameConst.BgMusic);
+        audio.ChangeVlume(false);
+        Assert.False(go.transform.Find("bgplayer").GetComponent<AudioSource>().enabled);
+    }
 }
