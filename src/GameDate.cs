@@ -239,20 +239,22 @@ public class GameDate
         for (int i = 0; i < pre.Length; i++)
         {
             int cu = int.Parse(pre[i]);
-            // Keeps the first ten old entries, sorts them ascending, then appends the new score,
-            // so up to eleven are stored.
-            if (now.Count < 10)
-                now.Add(cu);
+            now.Add(cu);
         }
+        // The new score is sorted in with the old ones, ascending, and the ten highest are stored.
+        now.Add(score);
         // Never returns 0, so equal values are ordered arbitrarily.
         now.Sort(delegate(int left,int right){ if(left >right){return 1;}else{ return -1;} });
+        if (now.Count > 10)
+        {
+            now.RemoveRange(0, now.Count - 10);
+        }
         string date = string.Empty;
         for (int i = 0; i < now.Count; i++)
         {
             date = date + now[i].ToString() + ",";
         }
-        date += score.ToString();
-        PlayerPrefs.SetString("RANKDATA", date);
+        PlayerPrefs.SetString("RANKDATA", date.TrimEnd(','));
            
     }
 

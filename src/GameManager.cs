@@ -220,10 +220,12 @@ public abstract class GameManager : MonoBehaviour
             return 10;
         }
     }
+    /// <summary>
+    /// The score reaches GameDate and the rank once, when the game is over.
+    /// </summary>
     public void AddScore()
     {
         gameScore++;
-        GameDate.Instance.SetInterScorce(gameScore);
     }
     public void ResetScore()
     {

@@ -81,6 +81,7 @@ public class OnePlayGameManager : GameManager
         Destroy(this.gameObject);
         Destroy(_actor.gameObject);
         Diban.SetActive(true);
+        GameDate.Instance.SetInterScorce(gameScore);
         GameDate.Instance.SetPlayNumThisTime();
     }
     public override void GameReplay()

@@ -23,16 +23,21 @@ public class MenuScreenTests : TestGame
     }
 
     [Fact]
-    public void RankListsTheGameScoresHighestFirstNumbered()
+    public void RankListsTheTenHighestGameScoresHighestFirstNumbered()
     {
-        GameManager game = HeldGame();
-        for (int i = 0; i < 4; i++) game.AddScore();
-        game.GameOverFake();
-        Run("wait 0.1", "click Main/Rank");
+        // Eleven games of 1 to 11 points, the highest last, over the starting 0.
+        for (int points = 1; points <= 11; points++)
+        {
+            GameManager game = HeldGame();
+            for (int i = 0; i < points; i++) game.AddScore();
+            game.GameOverFake();
+            Run("wait 0.1");
+        }
+        Run("click Main/Rank");
         // Each shown row as "score@place"; the hidden rankcopy template is left out.
         var rows = Ui("Rank/RankList/Viewport/Content").Cast<Transform>().Where(r => r.gameObject.activeSelf)
             .Select(r => Text(r, "money") + "@" + Text(r, "lv"));
-        Assert.Equal(new[] { "4@1", "3@2", "2@3", "1@4", "0@5" }, rows);
+        Assert.Equal(Enumerable.Range(1, 10).Select(place => (12 - place) + "@" + place), rows);
         Run("click Rank/close", "wait 0.1");
         Assert.NotNull(Ui("Main"));
         Assert.NotNull(Ui("Result"));

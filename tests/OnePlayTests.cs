@@ -34,9 +34,9 @@ public class OnePlayTests : TestGame
         Assert.NotNull(GameObject.Find("actor01(Clone)"));
     }
 
-    static List<int> SpikeCounts(GameManager game, int score)
+    static List<int> SpikeCounts(GameManager game, int points)
     {
-        while (GameDate.Instance.GetInterScorce() < score) game.AddScore();
+        for (int i = 0; i < points; i++) game.AddScore();
         var counts = new List<int>();
         for (int i = 0; i < 60; i++)
         {
@@ -51,10 +51,11 @@ public class OnePlayTests : TestGame
     public void SpikeCountFollowsLevelAndScoreUpToSeven()
     {
         GameManager game = HeldGame();
+        // At scores 0, 4, 12 and 35.
         Assert.Equal(new List<int> { 1, 2 }, SpikeCounts(game, 0));
         Assert.Equal(new List<int> { 2, 3 }, SpikeCounts(game, 4));
-        Assert.Equal(new List<int> { 3, 4, 5 }, SpikeCounts(game, 12));
-        Assert.Equal(new List<int> { 7 }, SpikeCounts(game, 35));
+        Assert.Equal(new List<int> { 3, 4, 5 }, SpikeCounts(game, 8));
+        Assert.Equal(new List<int> { 7 }, SpikeCounts(game, 23));
     }
 
     [Fact]
