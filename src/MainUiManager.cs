@@ -56,8 +56,9 @@ public class MainUiManager : BaseUiManager
     {
         var SceneParent = GameObject.Find("SceneParent");
         niao = SceneParent.transform.Find("actor01").gameObject;
-        // AddComponent runs on every call, so opening the menu again adds another MoveDownUp_Obj
-        // to the same bird.
+        // The bob left by an earlier visit or by the two-player screen is removed, so one
+        // MoveDownUp_Obj moves the bird.
+        Destroy(niao.GetComponent<MoveDownUp_Obj>());
         niao.AddComponent<MoveDownUp_Obj>();
         niao.gameObject.transform.position = Vector3.zero;
         niao.gameObject.SetActive(true);

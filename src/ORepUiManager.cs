@@ -40,8 +40,9 @@ public class ORepUiManager : BaseUiManager
     {
          var SceneParent = GameObject.Find("SceneParent");
          GameObject otherplayer = SceneParent.transform.Find("actor01").gameObject;
-         // AddComponent runs each time this screen starts, so MoveDownUp_Obj instances pile up on
-         // the birds.
+         // Each bird's earlier bob, from the menu or an earlier start, is removed before a new one
+         // is added.
+         Destroy(otherplayer.GetComponent<MoveDownUp_Obj>());
          MoveDownUp_Obj md = otherplayer.AddComponent<MoveDownUp_Obj>();
          md.Reserve = true;
          otherplayer.gameObject.SetActive(true);
@@ -58,6 +59,7 @@ public class ORepUiManager : BaseUiManager
          }
          var SceneParent2 = GameObject.Find("SceneParent");
          var selfplayer = SceneParent2.transform.Find("actorot").gameObject;
+         Destroy(selfplayer.GetComponent<MoveDownUp_Obj>());
          selfplayer.AddComponent<MoveDownUp_Obj>();
          selfplayer.gameObject.SetActive(true);
          selfplayer.transform.position = Vector3.up * 1.434f;

@@ -44,6 +44,20 @@ public class MenuScreenTests : TestGame
     }
 
     [Fact]
+    public void MenuBirdBobsOnceAroundTheCentreAfterTheTwoPlayerScreen()
+    {
+        Run("click Main/TwoPlay", "wait 0.1", "click TwoPre/close", "wait 0.3");
+        Transform bird = Scene("actor01");
+        Assert.InRange(bird.position.y, 0f, 0.21f);
+        // With its one bob gone the bird stands still.
+        UnityEngine.Object.Destroy(bird.GetComponent<MoveDownUp_Obj>());
+        Run("wait 0.1");
+        float y = bird.position.y;
+        Run("wait 0.3");
+        Assert.Equal(y, bird.position.y);
+    }
+
+    [Fact]
     public void ShopClosesBackToTheMenu()
     {
         Run("click Main/SweetBuy");
