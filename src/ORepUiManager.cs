@@ -110,7 +110,11 @@ public class ORepUiManager : BaseUiManager
         Sington<ViewController>.Instance.OpenUi(GameConst.UiMain);
         Sington<ViewController>.Instance.OpenUi(GameConst.UiResult);
         AudioController.Instance.StopMusic();
-        Sington<SceneController>.Instance.gameManager.GameOverScene();
+        // There may be no game to end, as Start allows.
+        if (Sington<SceneController>.Instance.gameManager != null)
+        {
+            Sington<SceneController>.Instance.gameManager.GameOverScene();
+        }
     }
 
     void OnClickGameBegin()

@@ -51,6 +51,19 @@ public class TwoPlayTests : TestGame
     }
 
     [Fact]
+    public void PreMatchScreenWithNoGameClosesBackToTheMenu()
+    {
+        // The menu's way in, without the scene.
+        Sington<ViewController>.Instance.CloseUi(GameConst.UiMain);
+        Sington<ViewController>.Instance.CloseUi(GameConst.UiResult);
+        Sington<ViewController>.Instance.OpenUi(GameConst.UiTwoPre);
+        Run("wait 0.1", "click TwoPre/close", "wait 0.1");
+        Assert.Null(Ui("TwoPre"));
+        Assert.NotNull(Ui("Main"));
+        Assert.NotNull(Ui("Result"));
+    }
+
+    [Fact]
     public void TouchesJumpTheBirdOfTheirHalfOutsideTheMiddleBand()
     {
         OpenTwoPlay();
