@@ -11,8 +11,7 @@ public class MainUiManager : BaseUiManager
     GameObject niao;
 
     /// <summary>
-    /// Listeners added here are removed in OnDisable, but "Achieve" is not among them, so its
-    /// listener stays on the button.
+    /// Listeners added here are removed in OnDisable.
     /// </summary>
     protected override void Start()
     {
@@ -207,6 +206,7 @@ public class MainUiManager : BaseUiManager
         FindButton(this.transform, "Begin").onClick.RemoveListener(GameOnePlay);
         FindButton(this.transform, "TwoPlay").onClick.RemoveListener(GameTwoPlay);
         FindButton(this.transform, "Rank").onClick.RemoveListener(OnClickRank);
+        FindButton(this.transform, "Achieve").onClick.RemoveListener(OnClickAchieve);
         FindButton(this.transform, "Skin").onClick.RemoveListener(OnClickSkin);
         FindButton(this.transform, "SweetBuy").onClick.RemoveListener(OnClickShop);
         FindButton(this.transform, "Advert").onClick.RemoveListener(OnClickAdvert);

@@ -79,7 +79,7 @@ public class TwoAgaUiManager : BaseUiManager
     }
     protected override void OnDisable()
     {        
-        // "Wait/begin" is left out here, so its listener stays on the button.
+        FindButton(this.transform, "Wait/begin").onClick.RemoveListener(BackToMain);
         FindButton(this.transform, "Wait/close").onClick.RemoveListener(OnClickClose);
     }
 }
