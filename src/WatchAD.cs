@@ -14,10 +14,13 @@ public class WatchAD : MonoBehaviour
 
     public void ShowAD()
     {
-        AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        // This name must match the Android activity's static method exactly, spelling included.
-        jo.CallStatic("WacthAD");
+        // The Java references are released when the call is done.
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
+        {
+            // This name must match the Android activity's static method exactly, spelling included.
+            jo.CallStatic("WacthAD");
+        }
         Debug.LogError("调广告");
     }
 }

@@ -129,12 +129,15 @@ namespace UnityEngine
     }
 
     /// <summary>A plain stand-in of the Android activity: calls are printed and kept, no ad is shown.</summary>
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         public static readonly List<string> Calls = new List<string>();
         internal string className;
 
         public AndroidJavaObject(string className) { this.className = className; }
+
+        /// <summary>No Java reference is held here, so there is nothing to release.</summary>
+        public void Dispose() { }
 
         public T GetStatic<T>(string fieldName) where T : AndroidJavaObject
         {
