@@ -235,10 +235,7 @@ public class Actor : MonoBehaviour
 
     void SumDirection()
     {
-        float t = Rigidbody2D.velocity.magnitude;
-        Vector3 p = lastpos;
-        Vector3 s = transform.position;
-        dirdead = (s - p) / 3 * 2;
+        dirdead = (transform.position - lastpos) / 3 * 2;
     }
 
     /// <summary>

@@ -29,8 +29,7 @@ public class ConfigResourcesParser : IConfigParser
 
         for (int i = 0; i < nodeRoot.Count; i++)
         {
-            XmlNode node = nodeRoot[i];
-            XmlElement element = (XmlElement)node;
+            XmlElement element = (XmlElement)nodeRoot[i];
 
             T data = GreateAndSetValue<T>(element);
 

@@ -17,7 +17,7 @@ public class FrameWork : MonoBehaviour
         
         // Fits a 7.2-unit-wide view to any aspect: size = 3.6 × height/width; at 1280×720 portrait
         // this is 6.4.
-        float x = (float)Screen.height/(float)Screen.width;
+        float x = (float)Screen.height / Screen.width;
 
         float newWidth = 1280f/x;
 

@@ -219,8 +219,7 @@ public class GameDate
         {
             PlayerPrefs.SetString("SNA", "鸟1");
         }
-        string str = PlayerPrefs.GetString("SNA");
-        return str;
+        return PlayerPrefs.GetString("SNA");
 
     }
 
@@ -238,8 +237,7 @@ public class GameDate
         List<int> now = new List<int>(10);
         for (int i = 0; i < pre.Length; i++)
         {
-            int cu = int.Parse(pre[i]);
-            now.Add(cu);
+            now.Add(int.Parse(pre[i]));
         }
         // The new score is sorted in with the old ones, ascending, and the ten highest are stored.
         now.Add(score);
@@ -282,8 +280,7 @@ public class GameDate
         {
             if (pre[i] != string.Empty)
             {
-                int cu = int.Parse(pre[i]);
-                arr[i] = cu;
+                arr[i] = int.Parse(pre[i]);
             }
         }
            

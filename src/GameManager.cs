@@ -110,8 +110,7 @@ public abstract class GameManager : MonoBehaviour
         }
         // The number shown is incremented, not gameScore. The text must be a plain integer or
         // int.Parse throws.
-        var guanshult = scoretextcom.text;
-        int guanshuval = int.Parse(guanshult);
+        int guanshuval = int.Parse(scoretextcom.text);
         guanshuval++;
         scoretextcom.text = guanshuval + "";
         GameDate.Instance.SetHightScorce(guanshuval);

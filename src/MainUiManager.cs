@@ -75,8 +75,7 @@ public class MainUiManager : BaseUiManager
 
         life.GetComponent<Animator>().Play("BridFly1");
 
-        var SceneParent2 = GameObject.Find("SceneParent");
-        var otherplayer = SceneParent2.transform.Find("actorot").gameObject;
+        var otherplayer = SceneParent.transform.Find("actorot").gameObject;
         otherplayer.gameObject.SetActive(false);
     }
 

@@ -57,8 +57,7 @@ public class ORepUiManager : BaseUiManager
          {
              roleti.GetComponent<UseSkin>().InitHong();
          }
-         var SceneParent2 = GameObject.Find("SceneParent");
-         var selfplayer = SceneParent2.transform.Find("actorot").gameObject;
+         var selfplayer = SceneParent.transform.Find("actorot").gameObject;
          Destroy(selfplayer.GetComponent<MoveDownUp_Obj>());
          selfplayer.AddComponent<MoveDownUp_Obj>();
          selfplayer.gameObject.SetActive(true);

@@ -7,9 +7,8 @@ public class ResourceController
     /// </summary>
     public static GameObject ResourcesPrefab(string path, string name)
     {
-        GameObject realPrefab = null;
         GameObject tempPrefab = Resources.Load<GameObject>(path + "/" + name);
-        realPrefab = GameObject.Instantiate(tempPrefab);
+        GameObject realPrefab = GameObject.Instantiate(tempPrefab);
 
         realPrefab.name = name;
         return realPrefab;
@@ -18,10 +17,9 @@ public class ResourceController
 
     public static Sprite ResourcesSprite(string path, string name)
     {
-        Sprite realPrefab = null;
         Sprite tempPrefab = Resources.Load<Sprite>(path + "/" + name);
         // Sprites and clips are cloned as well, so each call returns a separate object.
-        realPrefab = GameObject.Instantiate(tempPrefab);
+        Sprite realPrefab = GameObject.Instantiate(tempPrefab);
 
         realPrefab.name = name;
         return realPrefab;
@@ -30,9 +28,8 @@ public class ResourceController
 
     public static AudioClip ResourcesAudioclip(string path, string name)
     {
-        AudioClip realPrefab = null;
         AudioClip tempPrefab = Resources.Load<AudioClip>(path + "/" + name);
-        realPrefab = GameObject.Instantiate(tempPrefab);
+        AudioClip realPrefab = GameObject.Instantiate(tempPrefab);
 
         realPrefab.name = name;
         return realPrefab;
@@ -48,10 +45,8 @@ public class ResourceController
         var ss = name.Split('鸟');
         path += ss[1];
 
-        RuntimeAnimatorController realPrefab = null;
         RuntimeAnimatorController tempPrefab = Resources.Load<RuntimeAnimatorController>(path + "/" + name);
-        realPrefab = GameObject.Instantiate(tempPrefab);
-        return realPrefab;
+        return GameObject.Instantiate(tempPrefab);
     } 
 
 
@@ -60,12 +55,10 @@ public class ResourceController
         path += "/Brid";
         var ss = name.Split('鸟');
         path += ss[1];
-        AnimationClip realPrefab = null;
         // Always loads the clip named BridFly1 from the skin's folder, whatever else the name
         // holds.
         AnimationClip tempPrefab = Resources.Load<AnimationClip>(path + "/BridFly1");
-        realPrefab = GameObject.Instantiate(tempPrefab);
-        return realPrefab;
+        return GameObject.Instantiate(tempPrefab);
     }
 
 }

@@ -188,7 +188,7 @@ public class TwoPlayGameManager : GameManager
         _play.ResetFir(-6.4f);
         _actor.ResetFir(6.4f);
 
-        var namevol = Sington<SceneController>.Instance.gameManager.ChangeBgColor();
+        Sington<SceneController>.Instance.gameManager.ChangeBgColor();
 
         Battle.SetActive(true);
         this.gameObject.SetActive(true);
