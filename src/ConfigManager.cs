@@ -199,7 +199,7 @@ public class ConfigManager : Sington<ConfigManager>
             UpdateXml<AchiDate>("AchiDate", num, "Bintro", one.Value.Bintro);
             UpdateXml<AchiDate>("AchiDate", num, "NeedSc", one.Value.NeedSc.ToString());
             UpdateXml<AchiDate>("AchiDate", num, "Type", ((int)one.Value.Type).ToString());
-            UpdateXml<AchiDate>("AchiDate", num, "Get", ((int)one.Value.Get).ToString());
+            UpdateXml<AchiDate>("AchiDate", num, "Get", one.Value.Get.ToString());
             UpdateXml<AchiDate>("AchiDate", num, "ImaName", one.Value.ImaName);
             UpdateXml<AchiDate>("AchiDate", num, "State", ((int)one.Value.State).ToString());
             num++;
@@ -215,13 +215,13 @@ public class ConfigManager : Sington<ConfigManager>
         num = 0;
         foreach (KeyValuePair<int, GameDatas> one in AllGameData)
         {
-            UpdateXml<RankData>("GameData", num, "ID", one.Value.ID.ToString());
-            UpdateXml<RankData>("GameData", num, "VoiceOff", one.Value.VoiceOff.ToString());
-            UpdateXml<RankData>("GameData", num, "AdvertOff", one.Value.AdvertOff.ToString());
-            UpdateXml<RankData>("GameData", num, "PlayNum", one.Value.PlayNum.ToString());
-            UpdateXml<RankData>("GameData", num, "HistoryScore", one.Value.HistoryScore.ToString());
-            UpdateXml<RankData>("GameData", num, "SweetNum", one.Value.SweetNum.ToString());
-            UpdateXml<RankData>("GameData", num, "SkinName", one.Value.SkinName.ToString());
+            UpdateXml<GameDatas>("GameData", num, "ID", one.Value.ID.ToString());
+            UpdateXml<GameDatas>("GameData", num, "VoiceOff", one.Value.VoiceOff.ToString());
+            UpdateXml<GameDatas>("GameData", num, "AdvertOff", one.Value.AdvertOff.ToString());
+            UpdateXml<GameDatas>("GameData", num, "PlayNum", one.Value.PlayNum.ToString());
+            UpdateXml<GameDatas>("GameData", num, "HistoryScore", one.Value.HistoryScore.ToString());
+            UpdateXml<GameDatas>("GameData", num, "SweetNum", one.Value.SweetNum.ToString());
+            UpdateXml<GameDatas>("GameData", num, "SkinName", one.Value.SkinName.ToString());
             num++;
         }
     }
