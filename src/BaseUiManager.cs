@@ -133,10 +133,10 @@ public class BaseUiManager : MonoBehaviour
     /// <returns></returns>
     protected Image FindImage(Transform tr, string name, float value)
     {
-        Image image1 = tr.Find(name).GetComponent<Image>();
+        Image image = tr.Find(name).GetComponent<Image>();
         // Replaces the whole colour with white at the given alpha, so any previous tint is lost.
-        image1.color = new Color(1, 1, 1, value);
-        return image1;
+        image.color = new Color(1, 1, 1, value);
+        return image;
     }
     /// <summary>
     /// 查找Transform

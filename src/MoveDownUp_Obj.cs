@@ -33,14 +33,14 @@ public class MoveDownUp_Obj : UiDotweenBase
         // Reserve flips the bob from moving upward from the baseline to moving downward.
         if (Reserve)
         {
-            float tz = Mathf.PingPong(Time.time * 0.35f, Vector3.Distance(ori, des));
-            transform.position = new Vector3(transform.position.x, y - tz,
+            float offset = Mathf.PingPong(Time.time * 0.35f, Vector3.Distance(ori, des));
+            transform.position = new Vector3(transform.position.x, y - offset,
                 transform.position.z);
         }
         else
         {
-            float tz1 = Mathf.PingPong(Time.time * 0.35f, Vector3.Distance(ori, des));
-            transform.position = new Vector3(transform.position.x, y + tz1,
+            float offset = Mathf.PingPong(Time.time * 0.35f, Vector3.Distance(ori, des));
+            transform.position = new Vector3(transform.position.x, y + offset,
                 transform.position.z);
         }
     }

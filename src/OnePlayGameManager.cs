@@ -14,9 +14,9 @@ public class OnePlayGameManager : GameManager
         GameBegin = true;
         gamerelifenum = 1;
         ///playone
-        GameObject Actor = Resources.Load<GameObject>("Actor/actor01");
-        GameObject Act = Instantiate(Actor);
-        _actor = Act.transform.GetComponent<global::Actor>();
+        GameObject go = Resources.Load<GameObject>("Actor/actor01");
+        GameObject newactor = Instantiate(go);
+        _actor = newactor.transform.GetComponent<Actor>();
         _actor.transform.position = Vector3.zero;
         _actor.transform.GetChild(0).gameObject.AddComponent<UseSkin>().InitSkin(true);
         _actor.islive = false;
@@ -53,8 +53,8 @@ public class OnePlayGameManager : GameManager
         int val = Random.Range(0, 3);
         if (val >= 2 && GameObject.Find(Sweet) == null)
         {
-            GameObject Sw = Resources.Load<GameObject>("Actor/Friut");
-            GameObject newobj = Instantiate(Sw);
+            GameObject sweet = Resources.Load<GameObject>("Actor/Friut");
+            GameObject newobj = Instantiate(sweet);
             newobj.name = Sweet;
             float x = Random.Range(-2.5f, 2.5f);
             float y = Random.Range(-3.3f, 4.5f);
@@ -139,8 +139,8 @@ public class OnePlayGameManager : GameManager
             randomvale = 0;
             float y = ValueRandom();
             alloffest.Add(y);
-            GameObject Spike = Resources.Load<GameObject>("spikes/spike");
-            GameObject newobj = Instantiate(Spike);
+            GameObject spike = Resources.Load<GameObject>("spikes/spike");
+            GameObject newobj = Instantiate(spike);
             newobj.transform.SetParent(SpikeParent.transform, false);
             SceneSetSorikes(newobj, x, y, co);
         }

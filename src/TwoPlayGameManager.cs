@@ -24,15 +24,15 @@ public class TwoPlayGameManager : GameManager
         // back at the same height.
         poslan = 1.434f;
         GameObject go = Resources.Load<GameObject>("Actor/actor01");
-        GameObject go2 = Instantiate(go);
-        _actor = go2.transform.GetComponent<Actor>();
+        GameObject newactor = Instantiate(go);
+        _actor = newactor.transform.GetComponent<Actor>();
         // The lower bird starts one unit below centre and the upper bird poslan units above it.
         _actor.transform.position = Vector3.down * 1f;
         _actor.gameObject.SetActive(false);
 
         GameObject goplay = Resources.Load<GameObject>("Actor/actorot");
-        GameObject goplay2 = Instantiate(goplay);
-        _play = goplay2.transform.GetComponent<Actor>();
+        GameObject newplay = Instantiate(goplay);
+        _play = newplay.transform.GetComponent<Actor>();
         _play.transform.position = Vector3.up * poslan;
         _play.gameObject.SetActive(false);
 
@@ -228,22 +228,22 @@ public class TwoPlayGameManager : GameManager
         {
             // randomvale is reset before each ValueRandom call.
             randomvale = 0;
-            float aaa = ValueRandom();
+            float posy = ValueRandom();
 
             // Each chosen offset is recorded in alloffest.
-            alloffest.Add(aaa);
+            alloffest.Add(posy);
             GameObject obj = Resources.Load<GameObject>("spikes/spike");
             GameObject leftinst = Instantiate(obj);
             leftinst.transform.SetParent(SpikeParent.transform, false);
 
             // Every offset gets a mirrored pair, one on posx and one on -posx, so both walls have
             // spikes at the same height.
-            SceneSetSorikes(leftinst, posx, aaa, co);
+            SceneSetSorikes(leftinst, posx, posy, co);
 
             GameObject rightinst = Instantiate(obj);
             rightinst.transform.SetParent(SpikeParent.transform, false);
 
-            SceneSetSorikes(rightinst, -posx, aaa, co);
+            SceneSetSorikes(rightinst, -posx, posy, co);
         }
     }
 
