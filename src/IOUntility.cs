@@ -19,16 +19,16 @@ public static class IOUntility
         string dir = filePath.Substring(0, filePath.LastIndexOf("/"));
         CreateFolder(dir);
         StreamWriter sw;
-        FileInfo t = new FileInfo(filePath);
-        if (!t.Exists)
+        FileInfo file = new FileInfo(filePath);
+        if (!file.Exists)
         {
-            sw = t.CreateText();
+            sw = file.CreateText();
         }
         else
         {
             // An existing file is replaced whole, never appended to.
-            t.Delete();
-            sw = t.CreateText();
+            file.Delete();
+            sw = file.CreateText();
         }
         sw.Write(content);
         sw.Close();

@@ -79,31 +79,31 @@ public class SkinUiManager : BaseUiManager {
     /// Only the Money type spends anything; play count and achievement only have to reach the
     /// threshold. An unknown type exits without changes.
     /// </summary>
-    void BuySkin(SkinDate id,Transform pa)
+    void BuySkin(SkinDate skin,Transform pa)
     {
-        if (id.GetType == SkinGetType.Money)
+        if (skin.GetType == SkinGetType.Money)
         {
-            if (GameDate.Instance.GetSweetScore() < id.Money)
+            if (GameDate.Instance.GetSweetScore() < skin.Money)
             {
                 ClickError(pa);
                 return;
             }
             else
             {
-                GameDate.Instance.UseSweetScore(id.Money);
+                GameDate.Instance.UseSweetScore(skin.Money);
             }
         }
-        else if (id.GetType == SkinGetType.GameNum)
+        else if (skin.GetType == SkinGetType.GameNum)
         {
-            if (GameDate.Instance.GetPlayNum() < id.Money)
+            if (GameDate.Instance.GetPlayNum() < skin.Money)
             {
                 ClickError(pa);
                 return;
             }
         }
-        else if(id.GetType==SkinGetType.Achieve)
+        else if(skin.GetType==SkinGetType.Achieve)
         {
-            if (Sington<ConfigManager>.Instance.GetHighestAchieveDate() < id.Money)
+            if (Sington<ConfigManager>.Instance.GetHighestAchieveDate() < skin.Money)
             {
                 ClickError(pa);
                 return;
@@ -117,8 +117,8 @@ public class SkinUiManager : BaseUiManager {
         AudioController.Instance.PlayVoice(GameConst.ButtonVoice);
         // The state is changed on the shared config object and then written back through
         // ChangeOneSkinDate.
-        id.State = SkinState.Geted;
-        Sington<ConfigManager>.Instance.ChangeOneSkinDate(id.ID, id);
+        skin.State = SkinState.Geted;
+        Sington<ConfigManager>.Instance.ChangeOneSkinDate(skin.ID, skin);
         Sington<ConfigManager>.Instance.ChangeGetSkinNum();
         // Fades the background out, swaps in the owned-item sprite, then fades it back in.
         pa.GetComponent<Image>().DOColor(new Color(1, 1, 1, 0.0f), 0.1f).OnComplete(() => 
@@ -129,7 +129,7 @@ public class SkinUiManager : BaseUiManager {
             pa.GetComponent<Image>().DOFade(1, 0.1f);
         });
         
-        FindImage(pa, "Image").sprite = ResourceController.ResourcesSprite(GameConst.PathSkin, id.SkinName);
+        FindImage(pa, "Image").sprite = ResourceController.ResourcesSprite(GameConst.PathSkin, skin.SkinName);
         FindImage(pa, "Image").DOColor(Color.white, 0.2f);
         foreach (Transform v in pa)
         {
@@ -144,14 +144,14 @@ public class SkinUiManager : BaseUiManager {
         }
         // The buy listener is replaced so a later tap selects the skin instead of buying it again.
         pa.GetComponent<Button>().onClick.RemoveAllListeners();
-        pa.GetComponent<Button>().onClick.AddListener(() => { UseSkin(id); });
+        pa.GetComponent<Button>().onClick.AddListener(() => { UseSkin(skin); });
         ShowSweetNum();
     }
 
-    void UseSkin(SkinDate id)
+    void UseSkin(SkinDate skin)
     {
         AudioController.Instance.PlayVoice(GameConst.ButtonVoice);
-        GameDate.Instance.SetSkinName(id.SkinName);
+        GameDate.Instance.SetSkinName(skin.SkinName);
         Sington<ViewController>.Instance.CloseUi(GameConst.UiSkin);
         Sington<ViewController>.Instance.OpenUi(GameConst.UiMain);
         Sington<ViewController>.Instance.OpenUi(GameConst.UiResult);
